@@ -11,6 +11,10 @@ namespace WinForm
 	public partial class TWinForm : Form
 	{
 		private const string RegistryPath = "Software\\Gdow2007\\";
+		internal Form messboite, messbar, toolbar, lepanneau;
+		internal RichTextBox rich;
+		internal TextBox input_field;
+		internal LinkLabel lab;
 
 		private void richbox(string texte)
 		{
@@ -79,6 +83,45 @@ namespace WinForm
 			replyButton.Click += new EventHandler(default_reply);
 
 			SystemSounds.Beep.Play();
+			messboite.Show();
+			Rectangle workingArea = SystemInformation.WorkingArea;
+			messboite.SetDesktopLocation(workingArea.Width / 2 - messboite.Width / 2, workingArea.Height / 2 - messboite.Height / 2);
+		}
+
+		private void messbox(string texte, bool input)
+		{
+			WinForm.Units.WinForm.downloading = true;
+			messboite = new Form();
+			messboite.FormBorderStyle = FormBorderStyle.FixedDialog;
+			messboite.MaximizeBox = false;
+			messboite.MinimizeBox = false;
+			messboite.ShowInTaskbar = false;
+			messboite.Width = 500;
+			messboite.Height = 150;
+
+			Label label = new Label();
+			label.Parent = messboite;
+			label.SetBounds(10, 10, 470, 30);
+			label.Text = texte;
+
+			Button okButton = new Button();
+			okButton.Text = "OK";
+			okButton.Parent = messboite;
+			okButton.SetBounds(200, 75, 100, 25);
+			if (input)
+			{
+				input_field = new TextBox();
+				input_field.Parent = messboite;
+				input_field.SetBounds(10, 45, 470, 20);
+				okButton.Click += new EventHandler(Change_Domain);
+			}
+			else
+			{
+				okButton.Click += new EventHandler(messboite_dispose);
+			}
+			messboite.Closed += new EventHandler(messboite_dispose);
+			messboite.AcceptButton = okButton;
+
 			messboite.Show();
 			Rectangle workingArea = SystemInformation.WorkingArea;
 			messboite.SetDesktopLocation(workingArea.Width / 2 - messboite.Width / 2, workingArea.Height / 2 - messboite.Height / 2);

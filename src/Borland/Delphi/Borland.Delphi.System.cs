@@ -18,4 +18,20 @@ namespace Borland.Delphi {
 	public delegate string TVCLGetClassName(Type AType, string ASuggestedName);
 	public delegate void TVCLInitLocaleOverride();
 	public delegate void _FinalizeHandler();
+	public class b {
+	}
+	public class TAliasTypeAttribute : Attribute {
+		public TAliasTypeAttribute(Type AType) {
+		}
+	}
+	public class TSubrangeAttribute : Attribute {
+	}
+	public class TUInt32SubrangeAttribute : Attribute {
+		public TUInt32SubrangeAttribute(uint AMinValue, uint AMaxValue, Type AType) {
+		}
+	}
+}
+namespace Borland.Delphi.Units {
+	public sealed class System {
+	}
 }

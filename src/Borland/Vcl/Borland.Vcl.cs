@@ -11,6 +11,8 @@ namespace Borland.Vcl {
 	internal struct CodePageHolder {
 		public _cpinfo AnsiCPInfo;
 	}
+	internal struct _cpinfo {
+	}
 	public delegate bool TCompareTextProc(string AText, string AOther);
 	[TSubrange]
 	[TUInt32Subrange(1, 2147483647, typeof(uint))]

@@ -15,6 +15,10 @@ namespace Launcher.Units {
 			RuntimeHelpers.RunClassConstructor(typeof(WinForm.Units.WinForm).TypeHandle);
 		}
 		[STAThread]
+		public static void Main() {
+			RunApplication();
+		}
+		[STAThread]
 		public static void RunApplication() {
 			// Blocks until the window closes.
 			Application.Run(new WinForm.TWinForm());
