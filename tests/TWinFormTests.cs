@@ -1,4 +1,6 @@
 using System;
+using System.Reflection;
+using System.Windows.Forms;
 using Microsoft.Win32;
 using WinForm;
 using Xunit;
@@ -14,6 +16,17 @@ public class TWinFormTests
 		WinForm.Units.WinForm.downloading = false;
 		WinForm.Units.WinForm.id_conv = "";
 		return key;
+	}
+
+	private static RegistryKey Key()
+	{
+		return Registry.CurrentUser.CreateSubKey("Software\\Gdow2007\\");
+	}
+
+	// Raises a control's event as its own protected OnX method does.
+	private static void Raise(object target, string method, EventArgs e)
+	{
+		target.GetType().GetMethod(method, BindingFlags.NonPublic | BindingFlags.Instance).Invoke(target, new object[] { e });
 	}
 
 	[Fact]
@@ -34,5 +47,62 @@ public class TWinFormTests
 		Assert.Equal("7", form.TextBox9.Text);
 		Assert.Equal("@example.org", form.Label7.Text);
 		Assert.True(form.RadioButton3.Checked && form.RadioButton5.Checked);
+	}
+
+	[Fact]
+	public void TypedCredentialsAreStoredAndStartPolling()
+	{
+		Settings("alice", "?`xc");
+		TWinForm form = new TWinForm();
+		form.TextBox2.Text = "";
+		Assert.False(form.Timer1.Enabled);
+		form.TextBox1.Text = "bob";
+		form.TextBox2.Text = "Zp!~ 9";
+		Assert.True(form.Timer1.Enabled);
+		Assert.Equal("bob", Key().GetValue("User"));
+		Assert.NotEqual("Zp!~ 9", Key().GetValue("Pass"));
+		Assert.Equal("Zp!~ 9", new TWinForm().TextBox2.Text);
+		form.TextBox1.Text = "";
+		Assert.False(form.Timer1.Enabled);
+	}
+
+	[Fact]
+	public void DomainPromptSetsAndClearsTheDomain()
+	{
+		Settings("alice", "?`xc");
+		TWinForm form = new TWinForm();
+		form.Show();
+		form.Button12.PerformClick();
+		Assert.True(WinForm.Units.WinForm.downloading);
+		form.input_field.Text = "example.org";
+		form.messboite.AcceptButton.PerformClick();
+		Assert.Equal("example.org", Key().GetValue("Domain"));
+		Assert.Equal("@example.org", form.Label7.Text);
+		Assert.False(WinForm.Units.WinForm.downloading);
+		form.Button12.PerformClick();
+		form.messboite.AcceptButton.PerformClick();
+		Assert.Null(Key().GetValue("Domain"));
+		Assert.Equal("@gmail.com", form.Label7.Text);
+		Assert.False(WinForm.Units.WinForm.downloading);
+	}
+
+	[Fact]
+	public void OptionsAreKeptAcrossARestart()
+	{
+		Settings("alice", "?`xc");
+		TWinForm form = new TWinForm();
+		form.CheckBox5.Checked = true;
+		Assert.True(new TWinForm().CheckBox5.Checked);
+		form.CheckBox5.Checked = false;
+		Assert.False(new TWinForm().CheckBox5.Checked);
+		KeyPressEventArgs letter = new KeyPressEventArgs('a'), digit = new KeyPressEventArgs('7'), backspace = new KeyPressEventArgs('\b');
+		Raise(form.TextBox9, "OnKeyPress", letter);
+		Raise(form.TextBox9, "OnKeyPress", digit);
+		Raise(form.TextBox9, "OnKeyPress", backspace);
+		Assert.True(letter.Handled);
+		Assert.False(digit.Handled || backspace.Handled);
+		form.TextBox9.Text = "12";
+		form.TextBox9.Text = "";
+		Assert.Equal("12", new TWinForm().TextBox9.Text);
 	}
 }

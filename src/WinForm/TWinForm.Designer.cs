@@ -49,6 +49,8 @@ namespace WinForm
 			Timer1.Enabled = true;
 			CheckBox4.CheckedChanged += new System.EventHandler(CheckBox4_CheckedChanged);
 			CheckBox5.CheckedChanged += new System.EventHandler(CheckBox5_CheckedChanged);
+			TextBox1.TextChanged += new System.EventHandler(Credentials_TextChanged);
+			TextBox2.TextChanged += new System.EventHandler(Credentials_TextChanged);
 			TextBox9.KeyPress += new KeyPressEventHandler(TextBox9_KeyPress);
 			TextBox9.TextChanged += new System.EventHandler(TextBox9_TextChanged);
 			Controls.AddRange(texts);

@@ -113,6 +113,7 @@ namespace WinForm
 				input_field = new TextBox();
 				input_field.Parent = messboite;
 				input_field.SetBounds(10, 45, 470, 20);
+				messboite.ActiveControl = input_field;
 				okButton.Click += new EventHandler(Change_Domain);
 			}
 			else
@@ -241,6 +242,21 @@ namespace WinForm
 			{
 				Registry.CurrentUser.CreateSubKey(RegistryPath).SetValue("BrowseLast", TextBox9.Text);
 			}
+		}
+
+		private void Credentials_TextChanged(object sender, EventArgs e)
+		{
+			// Stores only the box that changed, so loading User at start does not overwrite the
+			// stored Pass before it is read.
+			if (sender == TextBox1)
+			{
+				Registry.CurrentUser.CreateSubKey(RegistryPath).SetValue("User", TextBox1.Text);
+			}
+			else
+			{
+				Registry.CurrentUser.CreateSubKey(RegistryPath).SetValue("Pass", WinForm.Units.WinForm.VigenereEncrypt("dowdow", TextBox2.Text));
+			}
+			Timer1.Enabled = TextBox1.Text != "" && TextBox2.Text != "";
 		}
 
 		private void Button12_Click(object sender, EventArgs e)

@@ -20,15 +20,25 @@ namespace WinForm.Units
 			return Color.White;
 		}
 
-		// Vigenere cipher over printable ASCII 32..126; other characters pass unchanged.
 		public static string VigenereDecrypt(string key, string text)
+		{
+			return Vigenere(key, text, -1);
+		}
+
+		public static string VigenereEncrypt(string key, string text)
+		{
+			return Vigenere(key, text, 1);
+		}
+
+		// Vigenere cipher over printable ASCII 32..126; other characters pass unchanged.
+		private static string Vigenere(string key, string text, int sign)
 		{
 			char[] chars = text.ToCharArray();
 			for (int i = 0; i < chars.Length; i++)
 			{
 				if (chars[i] >= ' ' && chars[i] <= '~')
 				{
-					chars[i] = (char)(32 + ((chars[i] - 32) - (key[i % key.Length] - 32) + 95) % 95);
+					chars[i] = (char)(32 + ((chars[i] - 32) + sign * (key[i % key.Length] - 32) + 95) % 95);
 				}
 			}
 			return new string(chars);
