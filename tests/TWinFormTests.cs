@@ -105,4 +105,62 @@ public class TWinFormTests
 		form.TextBox9.Text = "";
 		Assert.Equal("12", new TWinForm().TextBox9.Text);
 	}
+
+	// The stand-in's account that .ci/run serves: alice@gmail.com, "secret" enciphered.
+	private static TWinForm Checked(string domain)
+	{
+		RegistryKey key = Settings("alice", "XU[WUl");
+		if (domain != null)
+		{
+			key.SetValue("Domain", domain);
+		}
+		TWinForm form = new TWinForm();
+		Raise(form.Timer1, "OnTick", EventArgs.Empty);
+		return form;
+	}
+
+	[Fact]
+	public void TickAnnouncesTheNewestMailOnce()
+	{
+		TWinForm form = Checked(null);
+		RichTextBox popup = form.rich;
+		Assert.Equal("18f2a1c3b4d5e6f7", WinForm.Units.WinForm.id_conv);
+		Assert.StartsWith("From: Bob Builder <bob@example.org>\nSubject: Lunch on Friday?\n\n", popup.Text);
+		Assert.True(WinForm.Units.WinForm.downloading);
+		Assert.Equal("2 unread", form.toolbar.Controls[0].Text);
+		form.toolbar.Controls[0].Text = "";
+		Raise(form.Timer1, "OnTick", EventArgs.Empty);
+		Assert.Equal("", form.toolbar.Controls[0].Text);
+		((Button)form.messboite.Controls[2]).PerformClick();
+		Assert.True(form.messboite.IsDisposed);
+		Assert.False(WinForm.Units.WinForm.downloading);
+		Raise(form.Timer1, "OnTick", EventArgs.Empty);
+		Assert.Same(popup, form.rich);
+		Assert.Equal("2 unread", form.toolbar.Controls[0].Text);
+	}
+
+	[Fact]
+	public void RefusedChecksOpenNothing()
+	{
+		TWinForm form = Checked("example.org");
+		Assert.Equal(Environment.GetEnvironmentVariable("GMAIL_SERVER") + "a/example.org/?", WinForm.Units.WinForm.gmail_link);
+		Assert.Null(form.rich);
+		Settings("alice", "wrong");
+		form = new TWinForm();
+		Raise(form.Timer1, "OnTick", EventArgs.Empty);
+		Assert.Null(form.rich);
+		Assert.Equal("", WinForm.Units.WinForm.id_conv);
+	}
+
+	[Fact]
+	public void ToolbarClickListsTheMailsAsLinks()
+	{
+		TWinForm form = Checked(null);
+		Raise(form.toolbar, "OnClick", EventArgs.Empty);
+		Assert.True(form.lepanneau.Visible);
+		Assert.Equal(2, form.lab.Links.Count);
+		LinkLabel.Link second = form.lab.Links[1];
+		Assert.Equal("Report draft", form.lab.Text.Substring(second.Start, second.Length));
+		Assert.Contains("message_id=18f29e0a11223344&", (string)second.LinkData);
+	}
 }

@@ -47,6 +47,7 @@ namespace WinForm
 			Button12.Click += new System.EventHandler(Button12_Click);
 			Timer1 = new Timer(components);
 			Timer1.Enabled = true;
+			Timer1.Tick += new System.EventHandler(Timer1_Tick);
 			CheckBox4.CheckedChanged += new System.EventHandler(CheckBox4_CheckedChanged);
 			CheckBox5.CheckedChanged += new System.EventHandler(CheckBox5_CheckedChanged);
 			TextBox1.TextChanged += new System.EventHandler(Credentials_TextChanged);

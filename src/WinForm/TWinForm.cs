@@ -2,9 +2,11 @@ using System;
 using System.Diagnostics;
 using System.Drawing;
 using System.Media;
+using System.Net;
 using System.Threading;
 using System.Windows.Forms;
 using Microsoft.Win32;
+using System.Xml;
 
 namespace WinForm
 {
@@ -15,6 +17,8 @@ namespace WinForm
 		internal RichTextBox rich;
 		internal TextBox input_field;
 		internal LinkLabel lab;
+		private const string Atom = "http://purl.org/atom/ns#";
+		private XmlNodeList entries;
 
 		private void richbox(string texte)
 		{
@@ -297,6 +301,7 @@ namespace WinForm
 				Thread.Sleep(20);
 				messbar.Height = messbar.Height + 1;
 				messbar.SetDesktopLocation(toolbar.DesktopLocation.X, messbar.DesktopLocation.Y - 1);
+				messbar.Refresh();
 			}
 		}
 
@@ -326,8 +331,105 @@ namespace WinForm
 			SystemSounds.Beep.Play();
 			// Paints the label before the 2 s sleep blocks message processing.
 			messbar.Refresh();
+			Application.DoEvents();
 			Thread.Sleep(2000);
 			messbar_dn();
+		}
+
+		private void Timer1_Tick(object sender, EventArgs e)
+		{
+			if (WinForm.Units.WinForm.downloading)
+			{
+				return;
+			}
+			if (Label7.Text == "@gmail.com")
+			{
+				WinForm.Units.WinForm.gmail_link = WinForm.Units.WinForm.gmail_server + "mail/?";
+			}
+			else
+			{
+				WinForm.Units.WinForm.gmail_link = WinForm.Units.WinForm.gmail_server + "a/" + Label7.Text.Substring(1) + "/?";
+			}
+			try
+			{
+				WebClient client = new WebClient();
+				client.Credentials = new NetworkCredential(TextBox1.Text + Label7.Text, TextBox2.Text);
+				XmlDocument feed = new XmlDocument();
+				feed.LoadXml(client.DownloadString(WinForm.Units.WinForm.gmail_link.Replace("?", "") + "feed/atom"));
+				entries = feed.GetElementsByTagName("entry", Atom);
+				toolbar.Controls[0].Text = feed.DocumentElement["fullcount", Atom].InnerText + " unread";
+				XmlElement mail = (XmlElement)entries[0];
+				string thread = System.Web.HttpUtility.ParseQueryString(new Uri(mail["link", Atom].GetAttribute("href")).Query)["message_id"];
+				if (thread != WinForm.Units.WinForm.id_conv)
+				{
+					WinForm.Units.WinForm.id_conv = thread;
+					XmlElement author = mail["author", Atom];
+					messbar_up();
+					messbar_disp(author["name", Atom].InnerText + ": " + mail["title", Atom].InnerText);
+					richbox("From: " + author["name", Atom].InnerText + " <" + author["email", Atom].InnerText + ">\nSubject: " + mail["title", Atom].InnerText + "\n\n" + mail["summary", Atom].InnerText);
+				}
+			}
+			catch (Exception)
+			{
+			}
+		}
+
+		private void toolbar_up()
+		{
+			toolbar = new Form();
+			toolbar.FormBorderStyle = FormBorderStyle.None;
+			toolbar.TopMost = true;
+			toolbar.ShowInTaskbar = false;
+			toolbar.Size = new Size(200, 30);
+			toolbar.BackColor = Color.FromArgb(32, 32, 48);
+			toolbar.Opacity = Convert.ToDouble(TextBox4.Text) / 100;
+			toolbar.Click += new EventHandler(panneau_up);
+
+			Label label = new Label();
+			label.Parent = toolbar;
+			label.Font = WinForm.Units.WinForm.SetFont();
+			label.ForeColor = WinForm.Units.WinForm.SetColor();
+			label.SetBounds(10, 7, 180, 20);
+			label.Click += new EventHandler(panneau_up);
+
+			toolbar.Show();
+			Rectangle workingArea = SystemInformation.WorkingArea;
+			toolbar.SetDesktopLocation(workingArea.Right - toolbar.Width, workingArea.Bottom - toolbar.Height);
+		}
+
+		private void panneau_up(object sender, EventArgs e)
+		{
+			lepanneau = new Form();
+			lepanneau.FormBorderStyle = FormBorderStyle.FixedToolWindow;
+			lepanneau.ShowInTaskbar = false;
+			lepanneau.TopMost = true;
+			lepanneau.Deactivate += new EventHandler(panneau_top);
+
+			lab = new LinkLabel();
+			lab.Parent = lepanneau;
+			lab.AutoSize = true;
+			lab.Left = 10;
+			lab.Top = 10;
+			lab.LinkClicked += new LinkLabelLinkClickedEventHandler(lab_LinkClicked);
+			if (entries != null)
+			{
+				foreach (XmlElement mail in entries)
+				{
+					lab.Text += mail["title", Atom].InnerText + "\n";
+				}
+				lab.Links.Clear();
+				int start = 0;
+				foreach (XmlElement mail in entries)
+				{
+					int length = mail["title", Atom].InnerText.Length;
+					lab.Links.Add(start, length, mail["link", Atom].GetAttribute("href"));
+					start += length + 1;
+				}
+			}
+			lepanneau.ClientSize = new Size(Math.Max(lab.Width, 180) + 20, lab.Height + 20);
+
+			lepanneau.Show();
+			lepanneau.SetDesktopLocation(toolbar.DesktopLocation.X + toolbar.Width - lepanneau.Width, toolbar.DesktopLocation.Y - lepanneau.Height);
 		}
 
 		private void panneau_top(object sender, EventArgs e)
@@ -509,6 +611,8 @@ namespace WinForm
 				WindowState = FormWindowState.Normal;
 				Show();
 			}
+			Timer1.Interval = Convert.ToInt32(TextBox5.Text) * 60000;
+			toolbar_up();
 		}
 	}
 }

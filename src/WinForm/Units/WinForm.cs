@@ -9,6 +9,8 @@ namespace WinForm.Units
 		public static bool downloading;
 		public static string gmail_link = "";
 		public static string id_conv = "";
+		// Where the mail is read; GMAIL_SERVER points it at a stand-in.
+		public static string gmail_server = Environment.GetEnvironmentVariable("GMAIL_SERVER") ?? "https://mail.google.com/";
 
 		public static Font SetFont()
 		{
