@@ -363,10 +363,11 @@ namespace WinForm
 				if (thread != WinForm.Units.WinForm.id_conv)
 				{
 					WinForm.Units.WinForm.id_conv = thread;
-					XmlElement author = mail["author", Atom];
+					string name = mail["author", Atom]["name", Atom].InnerText;
+					string title = mail["title", Atom].InnerText;
 					messbar_up();
-					messbar_disp(author["name", Atom].InnerText + ": " + mail["title", Atom].InnerText);
-					richbox("From: " + author["name", Atom].InnerText + " <" + author["email", Atom].InnerText + ">\nSubject: " + mail["title", Atom].InnerText + "\n\n" + mail["summary", Atom].InnerText);
+					messbar_disp(name + ": " + title);
+					richbox("From: " + name + " <" + mail["author", Atom]["email", Atom].InnerText + ">\nSubject: " + title + "\n\n" + mail["summary", Atom].InnerText);
 				}
 			}
 			catch (Exception)
