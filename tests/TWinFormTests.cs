@@ -10,7 +10,7 @@ public class TWinFormTests
 	private static RegistryKey Settings(string user, string pass)
 	{
 		Registry.CurrentUser.DeleteSubKeyTree("Software\\Gdow2007\\", false);
-		RegistryKey key = Registry.CurrentUser.CreateSubKey("Software\\Gdow2007\\");
+		RegistryKey key = Key();
 		key.SetValue("User", user);
 		key.SetValue("Pass", pass);
 		WinForm.Units.WinForm.downloading = false;
