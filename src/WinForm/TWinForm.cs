@@ -29,6 +29,7 @@ namespace WinForm
 			// text wraps at 1152 px, and the box is one pixel wider than the measured width.
 			SizeF size = graphics.MeasureString(texte, measureFont, (int)Math.Round(SystemInformation.WorkingArea.Width * 0.6));
 			graphics.Dispose();
+			measureFont.Dispose();
 
 			messboite = new Form();
 			messboite.FormBorderStyle = FormBorderStyle.FixedDialog;
