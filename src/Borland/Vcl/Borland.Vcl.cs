@@ -1,7 +1,4 @@
 using System.Runtime.InteropServices;
-using System.Windows.Forms;
-using System.Drawing.Printing;
-using System.Web;
 using Borland.Delphi;
 namespace Borland.Vcl {
 	/// <summary>

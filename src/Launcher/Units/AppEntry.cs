@@ -1,11 +1,6 @@
 using System;
 using System.Runtime.CompilerServices;
 using System.Windows.Forms;
-using Borland.Delphi.Units;
-using Borland.Delphi;
-using WinForm.Units;
-using Launcher.Units;
-using Borland.Delphi;
 namespace Launcher.Units {
 	public sealed class AppEntry {
 		static AppEntry() {
