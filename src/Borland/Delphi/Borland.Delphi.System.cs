@@ -9,7 +9,7 @@ namespace Borland.Delphi {
 		/// <summary>
 		/// Returns true when a member named AName is found, passing it back through ACode.
 		/// </summary>
-		bool GetMethodAddress([TAliasType(typeof(b))] b AClass, [In] string AName, out MemberInfo ACode);
+		bool GetMethodAddress([TAliasType(typeof(TClass))] TClass AClass, [In] string AName, out MemberInfo ACode);
 	}
 	/// <summary>
 	/// Callback taking the instance being freed.
@@ -18,7 +18,7 @@ namespace Borland.Delphi {
 	public delegate string TVCLGetClassName(Type AType, string ASuggestedName);
 	public delegate void TVCLInitLocaleOverride();
 	public delegate void _FinalizeHandler();
-	public class b {
+	public class TClass {
 	}
 	public class TAliasTypeAttribute : Attribute {
 		public TAliasTypeAttribute(Type AType) {
