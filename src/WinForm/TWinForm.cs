@@ -156,7 +156,7 @@ namespace WinForm
 
 		private void lab_LinkClicked(object sender, LinkLabelLinkClickedEventArgs e)
 		{
-			lab.Links[lab.Links.IndexOf(e.Link)].Visited = true;
+			e.Link.Visited = true;
 			try
 			{
 				string link = e.Link.LinkData.ToString();
