@@ -13,6 +13,8 @@ namespace WinForm
 	public partial class TWinForm : Form
 	{
 		private const string RegistryPath = "Software\\Gdow2007\\";
+		// The key of the stored Pass value's cipher; reading and storing must agree.
+		private const string PassKey = "dowdow";
 		internal Form messboite, messbar, toolbar, lepanneau;
 		internal RichTextBox rich;
 		internal TextBox input_field;
@@ -259,7 +261,7 @@ namespace WinForm
 			}
 			else
 			{
-				Registry.CurrentUser.CreateSubKey(RegistryPath).SetValue("Pass", WinForm.Units.WinForm.VigenereEncrypt("dowdow", TextBox2.Text));
+				Registry.CurrentUser.CreateSubKey(RegistryPath).SetValue("Pass", WinForm.Units.WinForm.VigenereEncrypt(PassKey, TextBox2.Text));
 			}
 			Timer1.Enabled = TextBox1.Text != "" && TextBox2.Text != "";
 		}
@@ -492,7 +494,7 @@ namespace WinForm
 			{
 				// Any decryption or read failure yields an empty password, which triggers the
 				// prompt below.
-				TextBox2.Text = WinForm.Units.WinForm.VigenereDecrypt("dowdow", Registry.CurrentUser.CreateSubKey(RegistryPath).GetValue("Pass").ToString());
+				TextBox2.Text = WinForm.Units.WinForm.VigenereDecrypt(PassKey, Registry.CurrentUser.CreateSubKey(RegistryPath).GetValue("Pass").ToString());
 			}
 			catch (Exception)
 			{
